@@ -1,0 +1,42 @@
+using UnityEngine;
+using System.Collections;
+
+/// <summary>
+/// Coroutine-based follow. The speed field is not used; the step is deltaTime times the squared
+/// distance.
+/// </summary>
+public class CameraFollowOld : MonoBehaviour {
+
+	private Vector3 _target;
+
+	public float speed = 1;
+
+    public void setPosition(Vector3 vec) {
+        StopAllCoroutines();
+        transform.position = vec;
+    }
+
+	/// <summary>
+	/// Stopping coroutines first keeps more than one move from running at once.
+	/// </summary>
+	public void setTarget (Vector3 vec) {
+		StopAllCoroutines ();
+		_target = vec;
+		StartCoroutine(moveToTarget ());
+	} 
+	
+
+	IEnumerator moveToTarget() {
+		while (true) {
+			// With no minimum speed, the step shrinks as the camera gets close, so the final
+			// approach can be slow.
+			transform.position = Vector3.MoveTowards(transform.position, _target, Time.deltaTime * (_target - transform.position).sqrMagnitude);
+
+			if ((_target - transform.position).sqrMagnitude <= 0) {
+				break;			
+			} 
+			yield return null;
+		}
+		yield return null;
+	}
+}
