@@ -1,7 +1,7 @@
 using UnityEngine;
 
 public enum LocaleCode {
-    NONE,
+    Default,
 	EN,
     CN,
     RU

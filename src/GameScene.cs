@@ -220,6 +220,7 @@ public class GameScene : BaseScene
 
     private void onLeaderboardClick()
     {
+        _app.social.showLeaderboard();
     }
 
     void SetSoundButtons()
@@ -361,7 +362,7 @@ public class GameScene : BaseScene
     {
         if (RateUsButton.showPopupAonAndroidOrOldIOs())
         {
-            if (UserData.rateUsClicked > 0)
+            if (UserData.rateUsClicked == 0)
             {
                 assets.rateUsWindow.SetActive(true);
             }

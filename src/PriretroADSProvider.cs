@@ -1,5 +1,4 @@
 using UnityEngine;
-using AdIntegrationManager;
 
 public class PriretroADSProvider : ADS {
     

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using TORVONO;
+using KHD;
 
 /// <summary>
 /// Builds a looping strip of shop platforms: one platform carries each skin, followed by empty

@@ -10,7 +10,7 @@ public class SocialServices : MonoBehaviour {
 
     void Start()
     {
-        
+        StartCoroutine(waitThenLogin());
     }
 
     /// <summary>
@@ -24,6 +24,7 @@ public class SocialServices : MonoBehaviour {
     void login()
     {
         Debug.Log("LOGIN\n\n\n");
+        Social.localUser.Authenticate(onAuthResult);
     }
 
     void onAuthResult(bool success)
