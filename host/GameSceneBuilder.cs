@@ -132,6 +132,7 @@ public static partial class Scenes
 
         // The shop.
         var shop = Comp<ShopController>("shop");
+        shop.gameObject.AddComponent<Canvas>();
         a.shop = shop;
         Anim(shop.gameObject);
         shop.wrapper = Obj("wrapper", shop.transform).transform;

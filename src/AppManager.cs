@@ -65,7 +65,7 @@ public class AppManager : StateMachine {
 		}
 	}
 
-    void OnEnabled() {
+    void OnEnable() {
         // Portrait by default
         Screen.orientation = ScreenOrientation.Portrait;
     }
