@@ -1,0 +1,126 @@
+using System.Linq;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+/// <summary>Continue, double coins and interstitials, with the SDK's answers sent as the native side sends them.</summary>
+public class AdsTests : EngineTest
+{
+    [Fact]
+    public void LaunchAsksForVideoInterstitialAndBanner()
+    {
+        var output = new System.IO.StringWriter();
+        var stdout = System.Console.Out;
+        System.Console.SetOut(output);
+        try { StartMain(); }
+        finally { System.Console.SetOut(stdout); }
+        string text = output.ToString();
+        Assert.True(text.IndexOf("RequestMedia") < text.IndexOf("RequestInterstitial"));
+        Assert.True(text.IndexOf("RequestInterstitial") < text.IndexOf("AddBannerAd"));
+        Assert.IsType<YumiAdsAndroid>(AppManager.instance.ads);
+    }
+
+    [Fact]
+    public void AContinueClearsTheNextGatesRenumbersAndComesOnlyOncePerRun()
+    {
+        StartMain(5);
+        Run("click playBtn");
+        CollectGate();
+        int score = Cube.tapsNumber;
+        Run("send Ads onIsMediaPrepared true");
+        Crash();
+        Assert.True(IsState(State.Continue));
+        int taps = Cube.tapsNumber;
+        Assert.Equal(taps.ToString(), Find<Text>("continueResult").text);
+        Assert.True(Shown("continueButton"));
+        Run("send Ads onIsMediaPrepared false");
+        Assert.False(Shown("continueButton"));
+        Run("send Ads onIsMediaPrepared true");
+        var ahead = Game.CurrentPlatform;
+        var gates = Game.Platforms.Where(b => b.gate != null).Select(b => b.gate.number).ToList();
+        Run("click continueYes", "send Ads onMediaClosed ok");
+        Assert.True(IsState(State.Play));
+        for (int i = 0; i < 10; i++, ahead = ahead.nextPlatform) Assert.Null(ahead.gate);
+        var renumbered = Game.Platforms.Where(b => b.gate != null).Select(b => b.gate.number).ToList();
+        Assert.Equal(taps + 3, NextGate);
+        Assert.Equal(gates.Last() - renumbered.Last(), gates[gates.Count - renumbered.Count] - renumbered[0]);
+        Crash();
+        Assert.False(IsState(State.Continue));
+        Assert.Equal(score, UserData.lastScore);
+    }
+
+    [Fact]
+    public void NoGoesStraightToGameOverAndYesWithoutAVideoDoesNothing()
+    {
+        StartMain();
+        UserData.bestScore = 100;
+        Run("click playBtn", "send Ads onIsMediaPrepared true");
+        Crash();
+        Run("send Ads onIsMediaPrepared false", "click continueButton", "send Ads onIsMediaPrepared true");
+        Assert.True(IsState(State.Continue));
+        Run("click continueNo");
+        Assert.False(Shown("continueScreen"));
+        Assert.True(Shown("preloadContainer"));
+        Run("wait 1");
+        Assert.True(IsState(State.Main));
+    }
+
+    [Fact]
+    public void DoubleCoinsAddsTheRunsCoinsAgainOneByOne()
+    {
+        StartMain();
+        UserData.coins = 10;
+        Game.Platforms[2].haveCoin = true;
+        Game.Platforms[3].haveCoin = true;
+        Run("click playBtn");
+        CollectGate();
+        Run("send Ads onIsMediaPrepared true");
+        Crash();
+        Run("click continueNo");
+        Assert.True(Shown("highScoreDoubleCoins"));
+        Assert.False(Shown("highScoreResume"));
+        int coins = UserData.coins;
+        Assert.True(coins >= 12);
+        Run("click highScoreDoubleCoins", "send Ads onMediaClosed ok");
+        Assert.True(IsState(State.Main));
+        Assert.Equal(coins + coins - 10, UserData.coins);
+        Assert.Equal((coins + 1).ToString(), Game.assets.coinsTextGameOver.text);
+        Run("wait 1");
+        Assert.Equal(UserData.coins.ToString(), Game.assets.coinsTextGameOver.text);
+    }
+
+    [Fact]
+    public void AnInterstitialComesEverySecondGameWithoutANewBestOnceReady()
+    {
+        var output = new System.IO.StringWriter();
+        var stdout = System.Console.Out;
+        StartMain();
+        UserData.bestScore = 100;
+        System.Console.SetOut(output);
+        try
+        {
+            Run("click playBtn");
+            Crash();
+            Run("wait 1.5");
+            Assert.DoesNotContain("ShowInterstitialAd", output.ToString());
+            Run("wait 1", "click playBtn");
+            Crash();
+            Run("wait 1.5");
+            Assert.DoesNotContain("ShowInterstitialAd", output.ToString());
+            Run("send Ads onInterstitialPrepared ok", "wait 1", "click playBtn");
+            Crash();
+            Run("wait 1.5");
+            Assert.Contains("ShowInterstitialAd", output.ToString());
+            Run("send Ads onInterstitialClosed ok", "send Ads onInterstitialPrepared ok", "wait 1");
+            output.GetStringBuilder().Clear();
+            Run("click playBtn");
+            Crash();
+            Run("wait 1.5", "wait 1", "click playBtn");
+            Assert.DoesNotContain("ShowInterstitialAd", output.ToString());
+            Crash();
+            Run("wait 1.5");
+            Assert.Contains("ShowInterstitialAd", output.ToString());
+        }
+        finally { System.Console.SetOut(stdout); }
+    }
+}
