@@ -9,12 +9,7 @@ public class AdsTests : EngineTest
     [Fact]
     public void LaunchAsksForVideoInterstitialAndBanner()
     {
-        var output = new System.IO.StringWriter();
-        var stdout = System.Console.Out;
-        System.Console.SetOut(output);
-        try { StartMain(); }
-        finally { System.Console.SetOut(stdout); }
-        string text = output.ToString();
+        string text = Output(() => StartMain());
         Assert.True(text.IndexOf("RequestMedia") < text.IndexOf("RequestInterstitial"));
         Assert.True(text.IndexOf("RequestInterstitial") < text.IndexOf("AddBannerAd"));
         Assert.IsType<YumiAdsAndroid>(AppManager.instance.ads);
@@ -92,35 +87,17 @@ public class AdsTests : EngineTest
     [Fact]
     public void AnInterstitialComesEverySecondGameWithoutANewBestOnceReady()
     {
-        var output = new System.IO.StringWriter();
-        var stdout = System.Console.Out;
         StartMain();
         UserData.bestScore = 100;
-        System.Console.SetOut(output);
-        try
-        {
-            Run("click playBtn");
-            Crash();
-            Run("wait 1.5");
-            Assert.DoesNotContain("ShowInterstitialAd", output.ToString());
-            Run("wait 1", "click playBtn");
-            Crash();
-            Run("wait 1.5");
-            Assert.DoesNotContain("ShowInterstitialAd", output.ToString());
-            Run("send Ads onInterstitialPrepared ok", "wait 1", "click playBtn");
-            Crash();
-            Run("wait 1.5");
-            Assert.Contains("ShowInterstitialAd", output.ToString());
-            Run("send Ads onInterstitialClosed ok", "send Ads onInterstitialPrepared ok", "wait 1");
-            output.GetStringBuilder().Clear();
-            Run("click playBtn");
-            Crash();
-            Run("wait 1.5", "wait 1", "click playBtn");
-            Assert.DoesNotContain("ShowInterstitialAd", output.ToString());
-            Crash();
-            Run("wait 1.5");
-            Assert.Contains("ShowInterstitialAd", output.ToString());
-        }
-        finally { System.Console.SetOut(stdout); }
+        string GameOver() { return Output(() => { Run("click playBtn"); Crash(); Run("wait 1.5"); }); }
+        Assert.DoesNotContain("ShowInterstitialAd", GameOver());
+        Run("wait 1");
+        Assert.DoesNotContain("ShowInterstitialAd", GameOver());
+        Run("send Ads onInterstitialPrepared ok", "wait 1");
+        Assert.Contains("ShowInterstitialAd", GameOver());
+        Run("send Ads onInterstitialClosed ok", "send Ads onInterstitialPrepared ok", "wait 1");
+        Assert.DoesNotContain("ShowInterstitialAd", GameOver());
+        Run("wait 1");
+        Assert.Contains("ShowInterstitialAd", GameOver());
     }
 }

@@ -91,12 +91,7 @@ public class ControlsTests : EngineTest
         StartMain();
         Run("wait 3.1");
         Assert.False(AppManager.instance.social.isEnabled);
-        var output = new System.IO.StringWriter();
-        var stdout = System.Console.Out;
-        System.Console.SetOut(output);
-        try { Run("click leaderboardBtn"); }
-        finally { System.Console.SetOut(stdout); }
-        Assert.Contains("Authenticate", output.ToString());
+        Assert.Contains("Authenticate", Output("click leaderboardBtn"));
         Assert.False(AppManager.instance.social.isEnabled);
     }
 }

@@ -64,6 +64,19 @@ public abstract class EngineTest : IDisposable
         foreach (var c in commands) host.Run(c);
     }
 
+    /// <summary>What the program prints while the action runs.</summary>
+    protected static string Output(Action action)
+    {
+        var output = new StringWriter();
+        var stdout = Console.Out;
+        Console.SetOut(output);
+        try { action(); }
+        finally { Console.SetOut(stdout); }
+        return output.ToString();
+    }
+
+    protected string Output(params string[] commands) { return Output(() => Run(commands)); }
+
     protected static T Find<T>(string name) where T : Component
     {
         return GameObject.Find(name)?.GetComponent<T>();
