@@ -26,7 +26,7 @@ public class RunTests : EngineTest
         Assert.True(Cube.transform.position.x > 2);
         Assert.Equal("Roll", Cube.anim.currentState);
         Assert.True(UserData.coins > coins);
-        Assert.False(Game.Platforms.Any(b => b.haveCoin && b.id == 2));
+        Assert.DoesNotContain(Game.Platforms, b => b.haveCoin && b.id == 2);
         Assert.Equal(UserData.coins.ToString(), Game.assets.coinsTextGameOver.text);
         Crash();
         Assert.False(Shown("clickCanvas"));

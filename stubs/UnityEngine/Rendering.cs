@@ -54,13 +54,11 @@ namespace UnityEngine
 
     public class ParticleSystem : Component
     {
-        public bool isPlaying { get; private set; }
-        public void Play() { isPlaying = true; }
+        public void Play() { }
     }
 
     public class Camera : Behaviour
     {
-        public bool orthographic = true;
         public float orthographicSize = 5;
         public float nearClipPlane = 0.3f, farClipPlane = 1000;
         public float aspect { get { return (float)Screen.width / Screen.height; } }
@@ -122,10 +120,9 @@ namespace UnityEngine
         public AudioClip clip;
         public bool loop;
         public float pitch = 1, volume = 1;
-        public bool isPlaying { get; private set; }
-        public void Play() { isPlaying = true; }
-        public void PlayOneShot(AudioClip c) { isPlaying = true; }
-        public void Stop() { isPlaying = false; }
+        public void Play() { }
+        public void PlayOneShot(AudioClip c) { }
+        public void Stop() { }
     }
 
     public class AnimationEvent
