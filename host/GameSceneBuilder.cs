@@ -88,7 +88,7 @@ public static partial class Scenes
         a.gameUI = Screen("gameUI", a.game.transform, false);
         a.tapsCountText = Label("tapsCountText", a.gameUI.transform);
         a.clickCanvas = Screen("clickCanvas", a.game.transform, false);
-        a.clickCanvas.AddComponent<GameTap>().game = null;
+        var tap = a.clickCanvas.AddComponent<GameTap>();
         a.gameCountdownCanvas = Comp<Canvas>("gameCountdownCanvas", null, false);
         a.gameCountdownText = Label("gameCountdownText", a.gameCountdownCanvas.transform);
 
@@ -167,7 +167,7 @@ public static partial class Scenes
         player.game = game;
         gate.game = game;
         a.effect.game = game;
-        a.clickCanvas.GetComponent<GameTap>().game = game;
+        tap.game = game;
 
         // The UI buttons and what each calls.
         var cont = UIButton("continueYes", a.continueButton.transform, game.OnContinueYesClick);

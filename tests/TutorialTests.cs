@@ -32,7 +32,7 @@ public class TutorialTests : EngineTest
     public void TheFirstStartPlaysTheTutorialThroughToTheMainScreen()
     {
         Start();
-        var road = Find<Transform>("Wrapper").GetComponentsInChildren();
+        var road = Find<Transform>("Wrapper").Blocks();
         Assert.Equal(50, road.Length);
         Assert.Equal(3, road[10].gate.number);
         Assert.Equal(5, road[20].gate.number);
@@ -65,7 +65,7 @@ public class TutorialTests : EngineTest
 
 static class RoadOf
 {
-    public static RoadBlock[] GetComponentsInChildren(this Transform t)
+    public static RoadBlock[] Blocks(this Transform t)
     {
         return t.Cast<Transform>().Select(c => c.GetComponent<RoadBlock>()).Where(b => b != null).OrderBy(b => b.id).ToArray();
     }

@@ -351,7 +351,7 @@ namespace UnityEngine
         {
             bool now = go.activeInHierarchy;
             if (was == now || loading) return;
-            foreach (var b in Hierarchy(go).Where(o => o.activeSelf || o == go).SelectMany(o => o.components.OfType<Behaviour>()).ToArray())
+            foreach (var b in Hierarchy(go).SelectMany(o => o.components.OfType<Behaviour>()).ToArray())
             {
                 if (now)
                 {
