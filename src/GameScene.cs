@@ -213,6 +213,9 @@ public class GameScene : BaseScene
         
         assets.soundOnBtn.OnClickEvent = onSoundToggle;
         assets.soundOffBtn.OnClickEvent = onSoundToggle;
+        assets.optionsBtn.OnClickEvent = onOptionsClick;
+        assets.optionsBackBtn.OnClickEvent = onBackFromOptionsClick;
+        assets.optionsSoundBtn.OnClickEvent = onSoundToggle;
 
         assets.tutorialBtn.OnClickEvent = onTutorialButtonClick;
         assets.leaderboardBtn.OnClickEvent = onLeaderboardClick;
@@ -392,6 +395,22 @@ public class GameScene : BaseScene
         if (!LockedForAnimation && _app.isState(State.Shop))
         {
             _shopAnimationManager.HideShop();
+        }
+    }
+
+    public void onOptionsClick()
+    {
+        if (!LockedForAnimation && _app.isState(State.Main))
+        {
+            _app.StateOptions();
+        }
+    }
+
+    public void onBackFromOptionsClick()
+    {
+        if (_app.isState(State.Options))
+        {
+            _app.StateMain();
         }
     }
 

@@ -75,14 +75,21 @@ public class ControlsTests : EngineTest
     }
 
     [Fact]
-    public void OptionsMoveTheCameraDown()
+    public void OptionsOpenFromTheMainScreenMoveTheCameraDownAndToggleTheSound()
     {
         StartMain();
-        AppManager.instance.StateOptions();
+        Run("click optionsBtn");
         Assert.True(Shown("options"));
         Assert.False(Shown("gameOverUI"));
         Run("wait 10");
         Assert.Equal(new Vector3(0, -20, 0), Game.cameraMovement.transform.position);
+        Run("click optionsSoundBtn");
+        Assert.True(MySoundManager.instance.isSoundMuted);
+        Run("click optionsBackBtn");
+        Assert.True(Shown("gameOverUI") && Shown("soundOffBtn") && !Shown("soundOnBtn"));
+        Run("click playBtn", "click optionsBtn");
+        Assert.False(Shown("options"));
+        Assert.True(IsState(State.Play));
     }
 
     [Fact]
