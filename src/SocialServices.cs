@@ -53,6 +53,12 @@ public class SocialServices : MonoBehaviour {
         {
             return;
         }
+        Social.ReportScore(score, GPGSIds.leaderboard_high_score, onScoreReported);
+    }
+
+    void onScoreReported(bool success)
+    {
+        Debug.Log(success ? "!!!!!Score reported\n\n\n" : "!!!!!Score report failed\n\n\n");
     }
     public void showAchievements()
     {
@@ -68,5 +74,6 @@ public class SocialServices : MonoBehaviour {
             login();
             return;
         }
+        Social.ShowLeaderboardUI();
     }
 }

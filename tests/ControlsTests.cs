@@ -93,12 +93,18 @@ public class ControlsTests : EngineTest
     }
 
     [Fact]
-    public void TheLeaderboardAsksForASignInThatFailsHere()
+    public void TheLeaderboardAsksForASignInThatFailsHereAndOnceSignedInShowsTheBoardAndTakesANewBest()
     {
         StartMain();
         Run("wait 3.1");
         Assert.False(AppManager.instance.social.isEnabled);
         Assert.Contains("Authenticate", Output("click leaderboardBtn"));
         Assert.False(AppManager.instance.social.isEnabled);
+        AppManager.instance.social.isEnabled = true;
+        Assert.Contains("Social.ShowLeaderboardUI", Output("click leaderboardBtn"));
+        Run("click playBtn");
+        CollectGate();
+        int best = Cube.tapsNumber;
+        Assert.Contains("Social.ReportScore " + best + " to " + GPGSIds.leaderboard_high_score, Output(Crash));
     }
 }
