@@ -14,9 +14,10 @@ public class GameHost
     public static Transform cube;
     public static Animator cubeAnimator;
 
-    public GameHost(string scene, string prefsFile)
+    public GameHost(string scene, string prefsFile, LocaleCode locale = LocaleCode.Default)
     {
         Engine.Reset();
+        Scenes.simulateLocale = locale;
         PlayerPrefs.path = prefsFile;
         Application.quitting += OnQuit;
         SceneManager.loader = Scenes.Load;

@@ -10,6 +10,7 @@ public static partial class Scenes
         var app = Comp<AppManager>("AppManager");
         var locale = Comp<LocaleController>("LocaleController");
         locale.currentLocale = Resources.Load<LocaleSetting>("Locale/Locale_EN");
+        locale.simulateLocale = simulateLocale;
         app.sounds = SoundManager();
         var cameraRig = CameraRig();
         app.mainCamera = cameraRig.GetComponentInChildren<Camera>();

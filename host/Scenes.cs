@@ -8,6 +8,8 @@ using UnityEngine.UI;
 public static partial class Scenes
 {
     static Transform _prefabs;
+    /// <summary>The GameScene's LocaleController.simulateLocale, as the scene file's field holds it.</summary>
+    public static LocaleCode simulateLocale;
 
     public static void Load(string name)
     {

@@ -9,7 +9,7 @@ using Xunit;
 public class LocaleAndBenchTests : EngineTest
 {
     [Fact]
-    public void TheSystemLanguageOrASimulatedLocalePicksTheTexts()
+    public void TheSystemLanguageOrTheLocaleOptionPicksTheTexts()
     {
         string lang = Environment.GetEnvironmentVariable("LANG");
         try
@@ -23,9 +23,9 @@ public class LocaleAndBenchTests : EngineTest
             StartMain();
             Assert.Equal("PLAY", Find<Text>("TitleScren_play").text);
             Assert.Equal(60, Find<Text>("TitleScren_play").fontSize);
-            LocaleController.instance.simulateLocale = LocaleCode.RU;
-            Engine.Send(LocaleController.instance, "Start");
-            Assert.Equal("ИГРАТЬ", Find<Text>("TitleScren_play").text);
+            host.Stop();
+            Console.SetIn(new StringReader("show\n"));
+            Assert.Contains("TitleScren_play: ИГРАТЬ", Output(() => Program.Main(new[] { "--locale", "RU", "--prefs", prefs })));
             Assert.Equal(52, Find<Text>("TitleScren_play").fontSize);
             Assert.Equal(14, Game.assets.totalTaps.fontSize);
             Assert.Equal("ЛУЧШИЙ\nСЧЁТ", LocaleController.instance.currentLocale.GameScreen_bestScore);
