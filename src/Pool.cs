@@ -35,9 +35,9 @@ public class Pool : MonoBehaviour
 
 	public void ReturnItems(Transform container)
 	{
-		foreach (Transform child in container)
+		for (int i = container.childCount - 1; i >= 0; i--)
 		{
-			ReturnItem(child.gameObject);
+			ReturnItem(container.GetChild(i).gameObject);
 		}
 	}
 }

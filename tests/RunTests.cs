@@ -52,6 +52,7 @@ public class RunTests : EngineTest
         Assert.Equal(score.ToString(), Find<Text>("totalTaps").text);
         Assert.Equal(0, Cube.tapsNumber);
         Assert.Equal(Vector3.zero, Cube.transform.position);
+        Assert.Equal(Game.Platforms.Count, Game.assets.platformsContainer.childCount);
         Assert.True(Find<Image>("effect").fillAmount <= 0);
     }
 

@@ -20,7 +20,8 @@ namespace UnityEngine
         public Transform parent { get { return _parent; } set { SetParent(value); } }
         public int childCount { get { return children.Count; } }
         public Transform GetChild(int i) { return children[i]; }
-        public IEnumerator GetEnumerator() { return children.ToArray().GetEnumerator(); }
+        /// <summary>Walks the live children by index, as Unity does.</summary>
+        public IEnumerator GetEnumerator() { for (int i = 0; i < childCount; i++) yield return GetChild(i); }
         public Transform root { get { return _parent == null ? this : _parent.root; } }
 
         public Vector3 lossyScale
