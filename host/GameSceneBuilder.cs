@@ -33,22 +33,18 @@ public static partial class Scenes
 
         // The cube.
         var player = Comp<Player>("player");
-        player.rotateContainer = Obj("rotateContainer", player.transform).transform;
-        var cube = Obj("cube", player.rotateContainer);
-        player.cubeTransform = cube.transform;
-        player.animHandler = cube.AddComponent<AnimHandler>();
-        player.anim = Anim(cube, Clip("Roll", 0.25f, (0.125f, "step"), (0.25f, "onRollComplete")),
-            Clip("Collect", 0.3f, (0.3f, "onGateCollected")), Clip("Hit", 0.5f, (0.5f, "onHitComplete")));
-        player.skinContainer = Obj("skinContainer", cube.transform).transform;
+        player.anim = Cube(player.transform);
+        player.rotateContainer = player.anim.transform.parent;
+        player.cubeTransform = player.anim.transform;
+        player.animHandler = player.anim.GetComponent<AnimHandler>();
+        player.skinContainer = player.anim.transform.GetChild(0);
         player.cubeRenderer = Mesh(Obj("skin", player.skinContainer));
         player.playerAvatar = player.skinContainer.gameObject;
-        player.textCounter = Comp<Text>("textCounter", cube.transform);
+        player.textCounter = Comp<Text>("textCounter", player.cubeTransform);
         player.playerInitColor = Color.white;
         player.animHighscore = Anim(Obj("animHighscore", player.transform));
         player.highscoreParticlesContainer = Obj("highscoreParticlesContainer", player.transform);
         player.highscoreParticles = Comp<ParticleSystem>("highscoreParticles", player.highscoreParticlesContainer.transform);
-        GameHost.cube = player.transform;
-        GameHost.cubeAnimator = player.anim;
 
         // The 3D buttons of the main screen.
         a.buttons3DWrapper = Obj("buttons3DWrapper");

@@ -11,14 +11,10 @@ public static partial class Scenes
         var skin = Prefab("TestSkin", "Test/TestSkin");
         Mesh(skin);
         var player = Comp<PlayerTest>("PlayerTest");
-        player.rotateContainer = Obj("rotateContainer", player.transform).transform;
-        var cube = Obj("cube", player.rotateContainer);
-        player.animHandler = cube.AddComponent<AnimHandler>();
-        player.anim = Anim(cube, Clip("Roll", 0.25f, (0.125f, "step"), (0.25f, "onRollComplete")),
-            Clip("Collect", 0.3f, (0.3f, "onGateCollected")), Clip("Hit", 0.5f, (0.5f, "onHitComplete")));
-        player.skinContainer = Obj("skinContainer", cube.transform).transform;
-        GameHost.cube = player.transform;
-        GameHost.cubeAnimator = player.anim;
+        player.anim = Cube(player.transform);
+        player.rotateContainer = player.anim.transform.parent;
+        player.animHandler = player.anim.GetComponent<AnimHandler>();
+        player.skinContainer = player.anim.transform.GetChild(0);
 
         var bench = new GameObject("TestScene");
         var ui = Screen("ui");

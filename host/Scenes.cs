@@ -84,6 +84,18 @@ public static partial class Scenes
         return a;
     }
 
+    /// <summary>The cube under a player's rotate container, with its skin container and the clips whose events reach its
+    /// AnimHandler; `show` reports it.</summary>
+    static Animator Cube(Transform player)
+    {
+        var cube = Obj("cube", Obj("rotateContainer", player).transform);
+        cube.AddComponent<AnimHandler>();
+        Obj("skinContainer", cube.transform);
+        GameHost.cube = player;
+        return GameHost.cubeAnimator = Anim(cube, Clip("Roll", 0.25f, (0.125f, "step"), (0.25f, "onRollComplete")),
+            Clip("Collect", 0.3f, (0.3f, "onGateCollected")), Clip("Hit", 0.5f, (0.5f, "onHitComplete")));
+    }
+
     static GameObject Prefab(string name, string resourcePath = null)
     {
         var go = Obj(name, _prefabs);

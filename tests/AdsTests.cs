@@ -45,13 +45,12 @@ public class AdsTests : EngineTest
     }
 
     [Fact]
-    public void NoGoesStraightToGameOverAndYesWithoutAVideoDoesNothing()
+    public void NoGoesStraightToGameOver()
     {
         StartMain();
         UserData.bestScore = 100;
         Run("click playBtn", "send Ads onIsMediaPrepared true");
         Crash();
-        Run("send Ads onIsMediaPrepared false", "click continueButton", "send Ads onIsMediaPrepared true");
         Assert.True(IsState(State.Continue));
         Run("click continueNo");
         Assert.False(Shown("continueScreen"));

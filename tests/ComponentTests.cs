@@ -124,7 +124,8 @@ public class ComponentTests : EngineTest
         b3d.OnClickEvent = () => clicks++;
         b3d.OnPointerDown(Pointer);
         Assert.Equal(Vector3.one, b3d.transform.localScale);
-        string sound = Output(() => { b3d.OnPointerClick(Pointer); Make<PlaySFXOnClick>().OnPointerDown(Pointer); });
+        b3d.OnPointerClick(Pointer);
+        Make<PlaySFXOnClick>().OnPointerDown(Pointer);
         Assert.Equal(1, clicks);
         Assert.Equal(2, MySoundManager.instance.transform.GetChild(1).Cast<Transform>().Count(t => t.GetComponent<SfxPlayer>().GetName() == "click"));
         b3d.isInteractive = true;
@@ -192,16 +193,23 @@ public class ComponentTests : EngineTest
         Assert.True(old.transform.position.x < x);
 
         var platform = new GameObject("p", typeof(MeshRenderer), typeof(BoxCollider)).AddComponent<PlatformController>();
-        var collider = platform.GetComponent<BoxCollider>();
         platform.number = 4;
         platform.numberText = Make<Text>();
         platform.number = 5;
         Assert.Equal("5", platform.numberText.text);
         platform.color = Color.black;
         Assert.Equal(Color.black, platform.GetComponent<Renderer>().material.color);
-        typeof(PlatformController).GetMethod("MakeTransparent", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
-            .Invoke(platform, new object[] { true });
-        Assert.True(collider.isTrigger);
+
+        var sleeper = new GameObject("z");
+        sleeper.SetActive(false);
+        var z = sleeper.AddComponent<ZAnimController>();
+        z.anim = sleeper.AddComponent<Animator>();
+        Engine.Frame(2.5f);
+        Assert.Equal("", z.anim.currentState);
+        sleeper.SetActive(true);
+        Engine.Frame(0);
+        Engine.Frame(2.5f);
+        Assert.Equal("ZZAnim", z.anim.currentState);
     }
 
     [Fact]

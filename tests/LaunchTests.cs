@@ -29,4 +29,25 @@ public class LaunchTests : EngineTest
         Assert.True(Shown("soundOnBtn"));
         Assert.False(Shown("soundOffBtn"));
     }
+
+    [Fact]
+    public void UserDataSurvivesARestartAndSkinZeroIsAlwaysUnlocked()
+    {
+        UserData.coins = 42;
+        UserData.bestScore = 17;
+        UserData.firstTutorialPassed = true;
+        UserData.unlockSkin(2);
+        Assert.True(UserData.isSkinUnlocked(0));
+        Assert.False(UserData.isSkinUnlocked(1));
+        PlayerPrefs.Save();
+        PlayerPrefs.path = prefs;
+        Assert.Equal(42, UserData.coins);
+        Assert.Equal(17, UserData.bestScore);
+        Assert.True(UserData.firstTutorialPassed);
+        Assert.True(UserData.isSkinUnlocked(2));
+        UserData.reset();
+        Assert.Equal(0, UserData.coins);
+        Assert.Equal(1, UserData.unlockedSkins);
+        Assert.True(UserData.isSkinUnlocked(0));
+    }
 }

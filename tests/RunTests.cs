@@ -54,6 +54,7 @@ public class RunTests : EngineTest
         Assert.Equal(Vector3.zero, Cube.transform.position);
         Assert.Equal(Game.Platforms.Count, Game.assets.platformsContainer.childCount);
         Assert.True(Find<Image>("effect").fillAmount <= 0);
+        Assert.False(Find<Image>("effect").fillClockwise);
     }
 
     [Fact]

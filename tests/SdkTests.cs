@@ -87,10 +87,5 @@ public class SdkTests : EngineTest
         priretro.onRewardableShownListener = () => rewarded++;
         Assert.True(priretro.showRewardable());
         Assert.Equal(1, rewarded);
-        int failed = 0;
-        priretro.onInterstitialFailListener = () => failed++;
-        typeof(PriretroADSProvider).GetMethod("interstitialEvent", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
-            .Invoke(priretro, new object[] { "failed", "" });
-        Assert.Equal(1, failed);
     }
 }

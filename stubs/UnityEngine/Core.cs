@@ -31,7 +31,7 @@ namespace UnityEngine
 
         public static void Destroy(Object obj)
         {
-            GameObject go = obj as GameObject ?? (obj as Component)?.gameObject;
+            GameObject go = obj as GameObject;
             if (go != null && !go.pendingDestroy) { go.pendingDestroy = true; Engine.toDestroy.Add(go); }
         }
 
@@ -52,7 +52,6 @@ namespace UnityEngine
                 GameObject clone = Cloner.Clone(c.gameObject, map);
                 return (Object)map[c];
             }
-            if (original is Material m) return new Material(m);
             throw new ArgumentException("cannot instantiate " + original);
         }
 
@@ -159,7 +158,6 @@ namespace UnityEngine
         public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
         public T GetComponent<T>() { return gameObject.GetComponent<T>(); }
         public T GetComponentInChildren<T>() { return gameObject.GetComponentInChildren<T>(); }
-        public T[] GetComponents<T>() { return gameObject.GetComponents<T>(); }
     }
 
     public class Behaviour : Component
@@ -204,15 +202,13 @@ namespace UnityEngine
         public void StopAllCoroutines() { Engine.StopCoroutines(this); }
     }
 
-    public class YieldInstruction { }
-
-    public class WaitForSeconds : YieldInstruction
+    public class WaitForSeconds
     {
         internal float seconds;
         public WaitForSeconds(float seconds) { this.seconds = seconds; }
     }
 
-    public sealed class Coroutine : YieldInstruction
+    public sealed class Coroutine
     {
         internal MonoBehaviour owner;
         internal IEnumerator routine;

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public enum Space { World, Self }
 
     public class Transform : Component, IEnumerable
     {
@@ -54,9 +53,9 @@ namespace UnityEngine
         public Vector3 right { get { return rotation * Vector3.right; } }
         public Vector3 up { get { return rotation * Vector3.up; } }
 
-        public void Translate(Vector3 v, Space space = Space.Self)
+        public void Translate(Vector3 v)
         {
-            position += space == Space.Self ? rotation * v : v;
+            position += rotation * v;
         }
 
         public void Translate(float x, float y, float z) { Translate(new Vector3(x, y, z)); }
