@@ -4,7 +4,6 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-
     public class Transform : Component, IEnumerable
     {
         [SerializeField] Vector3 m_LocalPosition = Vector3.zero;
