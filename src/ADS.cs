@@ -26,10 +26,10 @@ public class ADS : MonoBehaviour {
 
         if(createEmpty)
         {
-            prov = new ADS();
+            prov = new GameObject("ADS").AddComponent<ADS>();
         }else
         {
-            prov = new T();            
+            prov = new GameObject(typeof(T).Name).AddComponent<T>();            
         }
         return prov;
     }

@@ -101,10 +101,10 @@ public class AppManager : StateMachine {
 
         SceneManager.sceneLoaded += onSceneLoaded;
         TODAY_DATE = getTodayValue();
-        // firstRun must be read before firstPlayedDate is overwritten on the next line, or it
-        // would always be false.
+        // firstRun must be read before firstPlayedDate is set on the next line, or it would always
+        // be false; only the first run sets it, so it keeps the first date.
         firstRun = UserData.firstPlayedDate == -1;
-        UserData.firstPlayedDate = TODAY_DATE;
+        if (firstRun) UserData.firstPlayedDate = TODAY_DATE;
 
         // init must have set onInitialized before ads.init runs, so the banner is shown once the
         // ads are ready.

@@ -2,8 +2,8 @@ using UnityEngine;
 using System.Collections;
 
 /// <summary>
-/// Coroutine-based follow. The speed field is not used; the step is deltaTime times the squared
-/// distance.
+/// Coroutine-based follow. The step is deltaTime times the squared distance, and at least
+/// deltaTime times speed.
 /// </summary>
 public class CameraFollowOld : MonoBehaviour {
 
@@ -28,9 +28,9 @@ public class CameraFollowOld : MonoBehaviour {
 
 	IEnumerator moveToTarget() {
 		while (true) {
-			// With no minimum speed, the step shrinks as the camera gets close, so the final
-			// approach can be slow.
-			transform.position = Vector3.MoveTowards(transform.position, _target, Time.deltaTime * (_target - transform.position).sqrMagnitude);
+			// The step shrinks as the camera gets close, down to the minimum speed, so the camera
+			// reaches the target and the loop ends.
+			transform.position = Vector3.MoveTowards(transform.position, _target, Time.deltaTime * Mathf.Max(speed, (_target - transform.position).sqrMagnitude));
 
 			if ((_target - transform.position).sqrMagnitude <= 0) {
 				break;			

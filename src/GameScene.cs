@@ -266,9 +266,13 @@ public class GameScene : BaseScene
         isContinued = false;
         
         _collectedCoins = 0;
-        // Only acts if showGameOver did not already fold this score in and zero it.
+        // Only acts if showGameOver did not already fold this score in and zero it; zeroes it too,
+        // so a run left through the back confirmation is folded in once.
         if (_lastCollectedGateNumber > 0)
+        {
             UserData.averageScore = (UserData.averageScore + _lastCollectedGateNumber) / 2;
+            _lastCollectedGateNumber = 0;
+        }
         LocaleController.instance.updateTitleScoreValues();
 
         assets.youMade.SetActive(UserData.totalTaps > 0);

@@ -3,9 +3,9 @@ using UnityEngine;
 public class MeshData
 {
 	/// <summary>
-	/// Two triangles over four points, 0-1-2 and 0-3-2. The points must go in order round the quad.
+	/// Two triangles over four points, 0-1-2 and 0-2-3, wound the same way. The points must go in order round the quad.
 	/// </summary>
-	public static int[] QUAD_TRIS = new[] {0, 1, 2, 0, 3, 2};
+	public static int[] QUAD_TRIS = new[] {0, 1, 2, 0, 2, 3};
 	public static int[] TRIANGLE_TRIS = new[] {0, 1, 2};
 	
 	private Vector2[] _points;

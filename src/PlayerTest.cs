@@ -111,7 +111,7 @@ public class PlayerTest : MonoBehaviour
             _isOwnerRotatedToRight = true;
             _angleY = 0;
         }
-        correctAngles();
+        correct1();
         // Overrides the rotation set by the turn checks above so the collect animation always
         // faces the target.
         rotateContainer.localRotation = _isRightDirection ? Quaternion.identity : Quaternion.Euler(0, -90, 0);

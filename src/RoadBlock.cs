@@ -87,11 +87,11 @@ public class RoadBlock : MonoBehaviour
     {
         if (b)
         {
-            platformRenderer.material = notVisitedMaterial;
+            platformRenderer.material = visitedMaterial;
         }
         else
         {
-            platformRenderer.material = visitedMaterial;
+            platformRenderer.material = notVisitedMaterial;
         }
     }
     //type: 0 => high, 1 => last, 2 => average

@@ -59,7 +59,7 @@ public class SfxPlayer : MonoBehaviour
 			}
 		}
 		
-		_timeout = audioSource.clip.length;
+		_timeout = audioSource.clip.length / audioSource.pitch;
 		// Looping sounds never call onComplete; they leave the playing list only through the
 		// manager's Stop.
 		if(!data.isEndless)

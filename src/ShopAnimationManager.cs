@@ -59,9 +59,8 @@ public class ShopAnimationManager
         // Перематываем магазин до текущего выбранного скина
         _shop.Rewind(UserData.selectedSkin);
 
-        // One less than the count because the platform holding the selected skin is counted out;
-        // if no platform holds it, the end callback fires one platform early.
-        _platformsToAnimateCounter = _shop.Platforms.Count - 1;
+        // Every shop platform falls and calls back, the one holding the selected skin included.
+        _platformsToAnimateCounter = _shop.Platforms.Count;
         // Находим платформу с текущим скином и опускаем все платформы магазина
         for (int i = 0; i < _shop.Platforms.Count; i++)
         {

@@ -96,10 +96,11 @@ public class StateMachine : MonoBehaviour {
 	}
 
 	public void StatePlay() {		
-		// When the scene is not GameScene, the scene load is requested, but the calls below still
-		// run against the current scene object.
+		// When the scene is not GameScene, the scene load is requested and the new scene enters
+		// Play once it has started.
 		if (!(currentScene is GameScene)) {
 			LoadSceneWithState("GameScene", State.Play);
+			return;
 		}
 		currentScene.StatePlay ();
 		setState(State.Play);

@@ -18,12 +18,12 @@ public class UserData {
     }
 
     /// <summary>
-    /// Save runs before DeleteAll, so after this call every getter returns its default until values
-    /// are set again.
+    /// Save runs after DeleteAll, so the deletion is stored and every getter returns its default until
+    /// values are set again.
     /// </summary>
     public static void reset() {
-        PlayerPrefs.Save ();
         PlayerPrefs.DeleteAll ();
+        PlayerPrefs.Save ();
     }
 
     /// <summary>

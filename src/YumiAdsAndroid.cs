@@ -150,6 +150,7 @@ public class YumiAdsAndroid : ADS, YumiUnityAdUtils.BannerAdCallbackListener, Yu
 
     public void onMediaIncentived(string data)
     {
+        onRewardableShownListener();
     }
 
 
@@ -159,8 +160,10 @@ public class YumiAdsAndroid : ADS, YumiUnityAdUtils.BannerAdCallbackListener, Yu
 
     public void onMediaClosed(string data)
     {
-        // Fires the rewarded-shown listener on every close.
-        onRewardableShownListener();
+        // The video is spent: clears the flag and requests the next one. The reward comes only
+        // through onMediaIncentived.
+        _rewardableLoaded = false;
+        isRewardableLoaded();
     }
 
     public void onMediaClicked(string data)

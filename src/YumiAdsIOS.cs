@@ -123,8 +123,8 @@ public class YumiAdsIOS : ADS
     }
     void YuMIInterstitialDidReceiveAdEvent()
     {
-        // Only this callback sets the flag; nothing shown here ever clears it after an
-        // interstitial is displayed.
+        // Only this callback sets the flag; dismissing the interstitial clears it, so the next
+        // poll requests a new one.
         _interstitialLoaded = true;
     }
     void YuMIInterstitialEvent(string error)
@@ -132,6 +132,8 @@ public class YumiAdsIOS : ADS
     }
     void YuMIInterstitialDidDismissScreenEvent()
     {
+        _interstitialLoaded = false;
+        onInterstitialShowListener();
     }
     void YuMIInterstitialClickAdEvent()
     {

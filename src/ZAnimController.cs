@@ -27,6 +27,7 @@ public class ZAnimController : MonoBehaviour {
 
 
 	public void replay() {
+		StopAllCoroutines ();
 		StartCoroutine (delayThenPlay ());
 	}
 }

@@ -33,7 +33,9 @@ public class AdsTests : EngineTest
         Run("send Ads onIsMediaPrepared true");
         var ahead = Game.CurrentPlatform;
         var gates = Game.Platforms.Where(b => b.gate != null).Select(b => b.gate.number).ToList();
-        Run("click continueYes", "send Ads onMediaClosed ok");
+        Assert.Contains("RequestMedia", Output("click continueYes", "send Ads onMediaClosed ok"));
+        Assert.True(IsState(State.Continue));
+        Run("send Ads onIsMediaPrepared true", "click continueYes", "send Ads onMediaIncentived ok", "send Ads onMediaClosed ok");
         Assert.True(IsState(State.Play));
         for (int i = 0; i < 10; i++, ahead = ahead.nextPlatform) Assert.Null(ahead.gate);
         var renumbered = Game.Platforms.Where(b => b.gate != null).Select(b => b.gate.number).ToList();
@@ -75,7 +77,7 @@ public class AdsTests : EngineTest
         Assert.False(Shown("highScoreResume"));
         int coins = UserData.coins;
         Assert.True(coins >= 12);
-        Run("click highScoreDoubleCoins", "send Ads onMediaClosed ok");
+        Run("click highScoreDoubleCoins", "send Ads onMediaIncentived ok");
         Assert.True(IsState(State.Main));
         Assert.Equal(coins + coins - 10, UserData.coins);
         Assert.Equal((coins + 1).ToString(), Game.assets.coinsTextGameOver.text);

@@ -76,7 +76,7 @@ public class ComponentTests : EngineTest
         quad.setPoint(3, new Vector2(1, 2));
         quad.setPoint(4, new Vector2(9, 9));
         Assert.Equal(4, quad.points.Length);
-        Assert.Equal(new[] { 0, 1, 2, 0, 3, 2 }, quad.triangles);
+        Assert.Equal(new[] { 0, 1, 2, 0, 2, 3 }, quad.triangles);
         Assert.Equal(2f, quad.pointAt(3).y);
         Assert.Equal(new[] { 0, 1, 2 }, new MeshData(MeshData.MDType.TRIANGLE).triangles);
 

@@ -56,6 +56,7 @@ public class ControlsTests : EngineTest
     public void BackConfirmsDuringARunAndOffersToQuitOnTheMainScreen()
     {
         StartMain();
+        UserData.averageScore = 10;
         Run("click playBtn", "wait 1", "key Escape");
         Assert.True(Shown("backConfirmScreen"));
         Run("key Escape");
@@ -63,8 +64,11 @@ public class ControlsTests : EngineTest
         Run("click backContinue", "wait 3.2");
         Assert.False(Shown("backConfirmScreen"));
         Assert.NotEqual(at, Cube.transform.position);
-        Run("key Escape", "click backRestart");
+        CollectGate();
+        int score = Cube.tapsNumber;
+        Run("key Escape", "click backRestart", "click optionsBtn", "click optionsBackBtn");
         Assert.True(IsState(State.Main));
+        Assert.Equal((10 + score) / 2, UserData.averageScore);
         Assert.Equal(Vector3.zero, Cube.transform.position);
         Run("key Escape");
         Assert.True(Shown("quitWindow"));

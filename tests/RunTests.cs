@@ -24,6 +24,8 @@ public class RunTests : EngineTest
         CollectGate();
         CollectGate();
         Assert.True(Cube.transform.position.x > 2);
+        Assert.Equal("visited", Game.CurrentPlatform.platformRenderer.sharedMaterial.name);
+        Assert.Equal("notVisited", Game.CurrentPlatform.nextPlatform.platformRenderer.sharedMaterial.name);
         Assert.Equal("Roll", Cube.anim.currentState);
         Assert.True(UserData.coins > coins);
         Assert.DoesNotContain(Game.Platforms, b => b.haveCoin && b.id == 2);

@@ -70,6 +70,11 @@ public class SdkTests : EngineTest
         Assert.True(ios.isInterstitialAvailable());
         Assert.Equal(1, rewarded);
         Assert.Contains("presentAdsYuMiInterstitalView", Output(() => ios.showInterstitial()));
+        int shown = 0;
+        ios.onInterstitialShowListener = () => shown++;
+        Run("send AdYuMiManager YuMIInterstitialDidDismissScreen ok");
+        Assert.Equal(1, shown);
+        Assert.Contains("initAdsYuMiInterstitalView", Output(() => Assert.False(ios.isInterstitialAvailable())));
     }
 
     [Fact]
