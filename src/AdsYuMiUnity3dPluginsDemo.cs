@@ -12,15 +12,15 @@ public class AdsYuMiUnity3dPluginsDemo : MonoBehaviour
         style.normal.textColor = Color.white;
         style.hover.textColor = Color.white;
 
-        string gap = "YOUR_AD_KEY";
-        string adPid = string.Empty;
-        string adPid1 = string.Empty;
+        string adID = "YOUR_AD_KEY";
+        string channelStr = string.Empty;
+        string versionStr = string.Empty;
 
         // Two buttons per row with 40 of margin on each side and a 10 gap; at a width of 1080 each
         // is (1080 - 90) / 2 = 495.
         int width = (Screen.width - 80 - 10) / 2;
         // Three buttons per row with two 10 gaps; at 1080 each is (1080 - 100) / 3 = 326.
-        int width1 = (Screen.width - 80 - 20) / 3;
+        int thirdWidth = (Screen.width - 80 - 20) / 3;
 
         int w = Screen.width / 2;
         int h = Screen.height / 2;
@@ -30,7 +30,7 @@ public class AdsYuMiUnity3dPluginsDemo : MonoBehaviour
         if(GUI.Button(new Rect(40,44,width,120), "init banner" , style))
         {
 
-            AdsYuMiUnity.initAdsYuMiView(AdsYuMiUnity.AdViewYMType.AdViewTypeNormalBanner, gap,adPid, adPid1, false);
+            AdsYuMiUnity.initAdsYuMiView(AdsYuMiUnity.AdViewYMType.AdViewTypeNormalBanner, adID,channelStr, versionStr, false);
 
             AdsYuMiUnity.setPosition((w - 320) / 2, h -50);
           
@@ -47,7 +47,7 @@ public class AdsYuMiUnity3dPluginsDemo : MonoBehaviour
 
         if (GUI.Button(new Rect(40, 174, width, 120), "init interstital", style))
         {
-            AdsYuMiUnity.initAdsYuMiInterstitalView(gap,adPid,adPid1,false);
+            AdsYuMiUnity.initAdsYuMiInterstitalView(adID,channelStr,versionStr,false);
            
         }
 
@@ -60,19 +60,19 @@ public class AdsYuMiUnity3dPluginsDemo : MonoBehaviour
 
 
         // Rows start at 44, 174 and 304: 120 tall with a 10 gap.
-        if (GUI.Button(new Rect(40, 304, width1, 120), "init video", style))
+        if (GUI.Button(new Rect(40, 304, thirdWidth, 120), "init video", style))
         {
-             AdsYuMiUnity.initAdsYuMiVideoView(gap,adPid,adPid1);
+             AdsYuMiUnity.initAdsYuMiVideoView(adID,channelStr,versionStr);
         }
         
-        if (GUI.Button(new Rect(40 + width1 + 10, 304, width1, 120), "isReady", style))
+        if (GUI.Button(new Rect(40 + thirdWidth + 10, 304, thirdWidth, 120), "isReady", style))
         {
             bool isReady = AdsYuMiUnity.isVideoPlayable();
             Debug.Log(isReady ? "existed video" : "no video");
         }
 
 
-        if (GUI.Button(new Rect(40 + width1 * 2 + 20, 304, width1, 120), "play video", style))
+        if (GUI.Button(new Rect(40 + thirdWidth * 2 + 20, 304, thirdWidth, 120), "play video", style))
         {
             AdsYuMiUnity.playVideo();
         }

@@ -6,13 +6,13 @@
 public class Boolint
 {
 	
-	private uint _valuesList;
+	private uint _flags;
 
 	/// <summary>
 	/// Valore dello stato
 	/// </summary>
 	/// <value>The value.</value>
-	public uint value{ get { return _valuesList; }}
+	public uint value{ get { return _flags; }}
 	
 	/// <summary>
 	/// Determina se il valore di stato è vero (Attivo)
@@ -23,7 +23,7 @@ public class Boolint
 	{
 		// Every bit of val must be set: with a value of 5, isTrue(4) is true and isTrue(6) is
 		// false.
-		return (_valuesList & val) == val;
+		return (_flags & val) == val;
 	}
 
 	/// <summary>
@@ -33,7 +33,7 @@ public class Boolint
 	public void toggleFlag( uint val)
 	{
 		// Flips each bit of val: 5 toggled with 3 gives 6.
-		_valuesList ^= val;
+		_flags ^= val;
 	}
 	
 	/// <summary>
@@ -42,7 +42,7 @@ public class Boolint
 	/// <param name="val">Valore determinato</param>
 	public void setTrue(uint val)
 	{
-		_valuesList |= val;
+		_flags |= val;
 	}
 
 	/// <summary>
@@ -52,13 +52,13 @@ public class Boolint
 	public void setFalse(uint val)
 	{
 		// Clears only the bits in val and leaves the others.
-		_valuesList &= ~val;
+		_flags &= ~val;
 	}
 
 	public void setValue(uint val)
 	{
 		// Replaces the whole set of bits.
-		_valuesList = val;
+		_flags = val;
 	}
 
 	/// <summary>

@@ -62,12 +62,12 @@ public class CenterAligner : MonoBehaviour
 
 		if (rectTransf == null) return;
 
-		float texW = UnityEngine.UI.LayoutUtility.GetPreferredWidth(icon);
-		float contW = UnityEngine.UI.LayoutUtility.GetPreferredWidth(textRT);
+		float iconW = UnityEngine.UI.LayoutUtility.GetPreferredWidth(icon);
+		float textW = UnityEngine.UI.LayoutUtility.GetPreferredWidth(textRT);
 
 
 		// Text 100 wide and icon 40 wide give x = 50, so the target is -50.
-		float x = (contW - texW + 40)/ 2;
+		float x = (textW - iconW + 40)/ 2;
 		
 		_targetPos = new Vector2(-x, topPos);
 

@@ -59,21 +59,21 @@ public class PlayerTest : MonoBehaviour
 
         // Must run after _isRightDirection is set, since it picks the next orientation by
         // direction.
-        correct1();
+        correctAnglesFromTable();
 
         anim.Play("Roll");
     }
 
-    void correct1()
+    void correctAnglesFromTable()
     {
         // positionID must already be set by setSkin; a null key throws before any rotation is
         // applied.
-        CubeTransition transtion = CubeAnglesDict.transitions[positionID];
+        CubeTransition transition = CubeAnglesDict.transitions[positionID];
         skinChild.transform.localRotation = CubeAnglesDict.positions[positionID];
         skinContainer.transform.localRotation = _isRightDirection ? Quaternion.identity : Quaternion.Euler(0, 90, 0);
         // The transition is read before positionID is overwritten, so the pose applied above is
         // the one the cube rolls from and the stored key is the one it lands in.
-        positionID = _isRightDirection ? transtion.right : transtion.left;
+        positionID = _isRightDirection ? transition.right : transition.left;
     }
     
     void correctAngles(){
@@ -111,7 +111,7 @@ public class PlayerTest : MonoBehaviour
             _isOwnerRotatedToRight = true;
             _angleY = 0;
         }
-        correct1();
+        correctAnglesFromTable();
         // Overrides the rotation set by the turn checks above so the collect animation always
         // faces the target.
         rotateContainer.localRotation = _isRightDirection ? Quaternion.identity : Quaternion.Euler(0, -90, 0);

@@ -70,8 +70,8 @@ public class RoadBlock : MonoBehaviour
     public CubeGate addGate()
     {
         // Loads the prefab on every call. The gate sits at 0.8 scale inside cubeContainer.
-        GameObject blockPrefab = Resources.Load<GameObject>("Prefabs/Cube");
-        GameObject gateObj = Instantiate(blockPrefab);
+        GameObject gatePrefab = Resources.Load<GameObject>("Prefabs/Cube");
+        GameObject gateObj = Instantiate(gatePrefab);
 
         CubeGate cube = gateObj.GetComponent<CubeGate>();
         cube.transform.SetParent(cubeContainer);

@@ -79,14 +79,14 @@ public class ShopController : MonoBehaviour
         _platforms = new List<ShopPlatform>();
         _skinToPlatform = new Dictionary<int, ShopPlatform>();
 
-        // Each skin takes _platformLength units; w is the strip's total width and the distance a
-        // platform jumps when it wraps around. For example, 5 skins give w = 15, maxX = 10, minX =
-        // -5.
-        float w = _game.skinsRoster.Length * _platformLength;
-        float w2 = _game.skinsRoster.Length * (_platformLength - 1);
+        // Each skin takes _platformLength units; stripWidth is the strip's total width and the
+        // distance a platform jumps when it wraps around. For example, 5 skins give stripWidth = 15,
+        // maxX = 10, minX = -5.
+        float stripWidth = _game.skinsRoster.Length * _platformLength;
+        float maxX = _game.skinsRoster.Length * (_platformLength - 1);
         float minX = -_game.skinsRoster.Length;
 
-        ShopPlatform p1 = null;
+        ShopPlatform selectedPlatform = null;
 
         Vector3 nextPosition = new Vector3(0, 20, 0);
         // Platforms sit 1 unit apart along x; every skin platform is followed by _platformLength -
@@ -107,29 +107,30 @@ public class ShopController : MonoBehaviour
             }
 
             p.minX = minX;
-            p.maxX = w2;
-            p.togglePositionOffset = w;
+            p.maxX = maxX;
+            p.togglePositionOffset = stripWidth;
 
             _platforms.Add(p);
             _skinToPlatform.Add(i, p);
 
-            // If selectedSkin matches no index, p1 stays null and Rewind will fail on it.
+            // If selectedSkin matches no index, selectedPlatform stays null and Rewind will fail on
+            // it.
             if (i == UserData.selectedSkin)
             {
-                p1 = p;
+                selectedPlatform = p;
             }
 
             nextPosition.x += 1f;
             for (int j = 0; j < _platformLength - 1; j++)
             {
-                ShopPlatform p2 = Instantiate(shopPlatformPrefab).GetComponent<ShopPlatform>();
-                p2.shop = this;
-                p2.transform.SetParent(wrapper);
-                p2.transform.localPosition = nextPosition;
-                p2.minX = minX;
-                p2.maxX = w2;
-                p2.togglePositionOffset = w;
-                _platforms.Add(p2);
+                ShopPlatform emptyPlatform = Instantiate(shopPlatformPrefab).GetComponent<ShopPlatform>();
+                emptyPlatform.shop = this;
+                emptyPlatform.transform.SetParent(wrapper);
+                emptyPlatform.transform.localPosition = nextPosition;
+                emptyPlatform.minX = minX;
+                emptyPlatform.maxX = maxX;
+                emptyPlatform.togglePositionOffset = stripWidth;
+                _platforms.Add(emptyPlatform);
 
                 nextPosition.x += 1f;
             }
@@ -138,7 +139,7 @@ public class ShopController : MonoBehaviour
 
         // Centres the strip on the selected skin, which also sets up the buttons and the jump
         // animation.
-        Rewind(p1);
+        Rewind(selectedPlatform);
     }
 
     public void OnScrollBegin()

@@ -12,41 +12,41 @@ using UnityEngine;
 		/// </summary>
 		void OnGUI()
 		{
-			GUIStyle bb = new GUIStyle(GUI.skin.button);
-			bb.fontSize = 30;
-			Font mfont =
+			GUIStyle style = new GUIStyle(GUI.skin.button);
+			style.fontSize = 30;
+			Font font =
 					(Font)Resources.Load("Fonts/comic", typeof(Font));
-			bb.font = mfont;
-			bb.normal.textColor = Color.white;
-			bb.hover.textColor = Color.white;
+			style.font = font;
+			style.normal.textColor = Color.white;
+			style.hover.textColor = Color.white;
 
 			/**** init ****/
-			if (GUI.Button(new Rect(40, 144, 220, 150), "device init", bb))
+			if (GUI.Button(new Rect(40, 144, 220, 150), "device init", style))
 			{
 				// The last argument is passed to the native flag parameter unchanged.
 				ZplayPromoUnity.initWithAppkey("YOUR_APP_KEY","YOUR_APP_SECRET", "YOUR_CHANNEL_ID", false);
 			}
 
 			/**** show Task ****/
-			if (GUI.Button(new Rect(40, 364, 220, 150), "show pushplat", bb))
+			if (GUI.Button(new Rect(40, 364, 220, 150), "show pushplat", style))
 			{
 				ZplayPromoUnity.showPushPlatWithShowType();
 			}
 
 			/**** get award ****/
-			if (GUI.Button(new Rect(300, 364, 220, 150), "get award", bb))
+			if (GUI.Button(new Rect(300, 364, 220, 150), "get award", style))
 			{
 				ZplayPromoUnity.getAward();
 			}
 
 			/**** get TaskList ****/
-			if (GUI.Button(new Rect(40, 624, 220, 150), "get TaskList", bb))
+			if (GUI.Button(new Rect(40, 624, 220, 150), "get TaskList", style))
 			{
 				ZplayPromoUnity.getTaskList();
 			}
 
 			/**** TaskList report ****/
-			if (GUI.Button(new Rect(300, 624, 220, 150), "TaskList report", bb))
+			if (GUI.Button(new Rect(300, 624, 220, 150), "TaskList report", style))
 			{
 				// The same fixed event id is reported on every press.
 				string eventID = "eventID";
