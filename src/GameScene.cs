@@ -60,8 +60,8 @@ public class GameScene : BaseScene
     {
         // The skin id indexes skinsRoster directly and must be in range. Only skin 0 lets the
         // player be colorized.
-        GameObject skinObj = Instantiate(skinsRoster[id].commonView) as GameObject;
-        player.colorize = (id == 0) ? true : false;
+        GameObject skinObj = Instantiate(skinsRoster[id].commonView);
+        player.colorize = id == 0;
         player.setSkin(skinObj);
         UserData.selectedSkin = id;
     }
@@ -573,8 +573,7 @@ public class GameScene : BaseScene
             _gates.Add(cube);
             cube.number = _nextGateNumber;
             _spawnedGatesCounter++;
-            Color c = getRandomColor();
-            cube.color = c;
+            cube.color = getRandomColor();
 
             int inc = generateIncNumber(rand, _spawnedGatesCounter);
             _skipBeforeGates = generateSkipGates(inc);

@@ -141,7 +141,7 @@ public class TestScene : MonoBehaviour
 
 	private void loadModel(GameObject  prefab)
 	{
-		GameObject character = (GameObject)Instantiate(prefab);
+		GameObject character = Instantiate(prefab);
 		player.setSkin(character);
 	}
 

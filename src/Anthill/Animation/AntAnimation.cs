@@ -1,5 +1,5 @@
 using System;
-using UnityEngine;using Anthill.Animation;
+using UnityEngine;
 
 namespace Anthill.Animation
 {
